@@ -1,0 +1,59 @@
+// Test helpers: each test starts from a freshly loaded scene, one test at a time.
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Play
+{
+    // Builds the scene as build index 1 (or 2), between the menu and a next scene, and loads it.
+    public static void Scene(Action build, int index = 1)
+    {
+        Engine.scenes = new() { ("Menu", Scenes.Menu), ("Scene1", build), ("Scene2", build), ("Next", () => { }) };
+        Engine.Load(index);
+        Engine.Frame();
+    }
+
+    public static GameObject Find(string path) => GameObject.Find(path);
+
+    public static void Click(string button) => Find(button).GetComponent<Button>().onClick.Invoke();
+
+    // What the dialogue box shows, as "name: sentence".
+    public static string Shown()
+    {
+        var manager = Find("dialoguemanager").GetComponent<dialoguemanager>();
+        return manager.nameText.text + ": " + manager.dialogueText.text;
+    }
+
+    public static void Room()
+    {
+        Scenes.DialogueSystem();
+        Scenes.StoryManager();
+        Scenes.Add<Collider>("Player", null);
+    }
+
+    // A trigger box at x on the line the player walks along.
+    public static T Trigger<T>(string name, float x) where T : Component
+    {
+        var trigger = Scenes.Make(name, null, typeof(T), typeof(Collider));
+        trigger.transform.position = new Vector3(x, 0, 0);
+        trigger.GetComponent<Collider>().isTrigger = true;
+        return trigger.GetComponent<T>();
+    }
+
+    public static void WalkTo(float x)
+    {
+        Find("Player").transform.position = new Vector3(x, 0, 0);
+        Engine.Frame();
+    }
+
+    public static void Buttons(out Button next, out Button yes, out Button no, out GameObject yesNo)
+    {
+        next = Find("ContinueButton").GetComponent<Button>();
+        yes = Find("YES").GetComponent<Button>();
+        no = Find("NO").GetComponent<Button>();
+        yesNo = Find("YES_NO");
+    }
+}
