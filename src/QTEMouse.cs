@@ -66,8 +66,7 @@ public class QTEMouse : QTESys<Input>
             mouseLeftClick = false;
             clickNumber++;
         }
-        // Strictly greater, so a goal of 10 needs 11 completed left-right pairs.
-        return clickNumber > goalNumber;
+        return clickNumber >= goalNumber;
     }
 
     protected override void UpdateCounterImage()
