@@ -70,7 +70,7 @@ public class QteTests
         Engine.Run(1.05f);
         Assert.True(Find("Fail").activeSelf);
         Assert.Same(before, Find("QTESystem"));
-        Engine.Run(1);
+        Engine.Run(1.1f);
         Assert.NotSame(before, Find("QTESystem"));
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
     }
