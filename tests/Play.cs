@@ -20,6 +20,14 @@ static class Play
 
     public static void Click(string button) => Find(button).GetComponent<Button>().onClick.Invoke();
 
+    public static void Click(params (string button, int times)[] presses)
+    {
+        foreach (var (button, times) in presses)
+        {
+            for (int i = 0; i < times; i++) Click(button);
+        }
+    }
+
     // What the dialogue box shows, as "name: sentence".
     public static string Shown()
     {

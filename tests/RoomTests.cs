@@ -87,10 +87,7 @@ public class RoomTests
             (check.a, check.b, check.c, check.d) = (digits[0], digits[1], digits[2], digits[3]);
             Scenes.Add<Button>("Check", null).onClick.AddListener(check.choosedialouge);
         });
-        foreach (var (digit, times) in new[] { ("Digit1", 1), ("Digit2", 10), ("Digit3", 1), ("Digit4", 4) })
-        {
-            for (int i = 0; i < times; i++) Click(digit);
-        }
+        Click(("Digit1", 1), ("Digit2", 10), ("Digit3", 1), ("Digit4", 4));
         Engine.Frame();
         Click("Check");
         Assert.Equal("fail: Wrong code.", Shown());
@@ -181,10 +178,7 @@ public class RoomTests
         var openLock = Find("OpenLock");
         var lines = new List<string>();
         Program.Talk(() => !openLock.activeInHierarchy, lines.Add);
-        foreach (var (button, times) in new[] { ("FirstDown", 5), ("SecondUp", 3), ("ThirdDown", 2) })
-        {
-            for (int i = 0; i < times; i++) Click(button);
-        }
+        Click(("FirstDown", 5), ("SecondUp", 3), ("ThirdDown", 2));
         Engine.Run(0.1f);
         Assert.False(Find("LeaveGameManager").GetComponent<LeaveGameManager>().open);
         Click("ThirdUp");
