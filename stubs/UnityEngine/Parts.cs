@@ -98,8 +98,8 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
             hitInfo = new RaycastHit();
-            var hits = Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>())
-                .Select(c => (collider: c, distance: c.Hit(ray))).Where(h => h.distance != null).OrderBy(h => h.distance).ToList();
+            var hits = Engine.Active<Collider>().Select(c => (collider: c, distance: c.Hit(ray)))
+                .Where(h => h.distance != null).OrderBy(h => h.distance).ToList();
             if (hits.Count == 0) return false;
             hitInfo.point = ray.origin + ray.direction * hits[0].distance.Value;
             hitInfo.transform = hits[0].collider.transform;
@@ -111,8 +111,7 @@ namespace UnityEngine
     {
         public float fieldOfView = 60, pixelWidth = 800, pixelHeight = 600;
 
-        public static Camera main => Engine.objects.Where(g => g.tag == "MainCamera" && g.activeInHierarchy)
-            .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        public static Camera main => Engine.Active<Camera>().FirstOrDefault(c => c.gameObject.tag == "MainCamera");
 
         // A ray from the camera through the screen point (pixels, origin at the bottom left).
         public Ray ScreenPointToRay(Vector3 pos)
