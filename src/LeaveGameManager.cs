@@ -36,7 +36,7 @@ public class LeaveGameManager : MonoBehaviour
             GameObject.Find("/Story/Story2").GetComponent<StoryControl>().StartStory();
             openLock.transform.parent.gameObject.SetActive(true);
         }
-        else if (index == 3 && GameObject.Find("/Story/Story2").GetComponent<StoryControl>().index == 1)
+        else if (index == 3 && openLock.activeSelf && GameObject.Find("/Story/Story2").GetComponent<StoryControl>().index == 1)
         {
             openLock.SetActive(false);
             audio.Play();

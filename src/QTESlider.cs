@@ -15,7 +15,7 @@ public class QTESlider : QTESys<Slider>
 
 		counter.rectTransform.sizeDelta = new Vector2(counterWidth, counterHeight);
 		interactor.GetComponent<RectTransform>().sizeDelta = new Vector2(interactorWidth, interactor.GetComponent<RectTransform>().rect.height);
-		interactor.GetComponent<RectTransform>().Rotate(new Vector3(0, 0, 0));
+		interactor.GetComponent<RectTransform>().rotation = Quaternion.Euler(0, 0, 0);
 		counter.rectTransform.anchoredPosition = new Vector3(0, -10, 0);
 
 		interactor.gameObject.SetActive(true);
@@ -28,7 +28,7 @@ public class QTESlider : QTESys<Slider>
 
 		counter.rectTransform.sizeDelta = new Vector2(counterWidth, counterHeight);
 		interactor.GetComponent<RectTransform>().sizeDelta = new Vector2(interactorWidth, interactor.GetComponent<RectTransform>().rect.height);
-		interactor.GetComponent<RectTransform>().Rotate(new Vector3(0, 0, angle));
+		interactor.GetComponent<RectTransform>().rotation = Quaternion.Euler(0, 0, angle);
 		float t = (interactor.GetComponent<RectTransform>().rect.width * Mathf.Sin(angle / 180 * Mathf.PI)) / 2;
 		counter.rectTransform.anchoredPosition = new Vector3(-(counterWidth - 100) / 2, -Mathf.Abs(t) - 10, 0);
 	

@@ -10,6 +10,7 @@ public class SearchBook : MonoBehaviour
     void Start()
     {
         searched = false;
+        n = 0;
     }
 
     // Update is called once per frame

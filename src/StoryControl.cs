@@ -51,6 +51,7 @@ public class StoryControl : MonoBehaviour
         GameObject.Find("dialoguemanager").GetComponent<dialoguemanager>().canvas.SetActive(true);
         GameObject.Find("StoryManager").GetComponent<StoryManager>().storycontroller = this;
         GameObject.Find("StoryManager").GetComponent<StoryManager>().duringStory = true;
+        GameObject.Find("StoryManager").GetComponent<StoryManager>().conversationState = 0;
         index = 0;
         int count = imageCanvas.transform.childCount;
         for(int i = 0; i < count; i++){

@@ -19,7 +19,7 @@ public class camerafloow : MonoBehaviour
     // Update is called once per frame
     void LateUpdate()
     {  //追踪目标
-        Vector3 desiredPosition = target.position+offset;
+        Vector3 desiredPosition = target.position+rotaionEuler*offset;
         Vector3 smoothposition = Vector3.Lerp(transform.position, desiredPosition, smoothspees);
         transform.position = smoothposition;
 

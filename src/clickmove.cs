@@ -34,7 +34,7 @@ public class clickmove : MonoBehaviour
         //让model看向floor
         Vector3 targetDir = target - model.transform.position;
         Vector3 newDir = Vector3.RotateTowards(model.transform.forward, targetDir, step * 10, 0.0f);
-        model.transform.rotation = Quaternion.LookRotation(newDir);
+        if (moveState) model.transform.rotation = Quaternion.LookRotation(newDir);
         //使model与floor位置重合
         if (moveState) { 
            

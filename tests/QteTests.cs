@@ -87,12 +87,20 @@ public class QteTests
         Engine.Run(1.1f);
         Assert.Null(Find("FallingChair"));
 
-        Play.Scene(() => Chair<SliderEvent>(e => { e.second = 2; e.len = 2; e.angle = 90; }));
+        Play.Scene(() =>
+        {
+            Chair<SliderEvent>(e => { e.second = 2; e.len = 2; e.angle = 90; });
+            Trigger<SliderEvent>("Ledge", 10).second = 2;
+        });
         WalkTo(5);
         slider = Find("QTESlider/Slider");
         Assert.Equal(320, slider.GetComponent<RectTransform>().sizeDelta.x);
         Assert.Equal(Quaternion.Euler(0, 0, 90), slider.transform.rotation);
         Assert.Equal(new Vector2(-50, -170), Find("QTESlider/Counter").GetComponent<RectTransform>().anchoredPosition);
+        slider.GetComponent<Slider>().value = 1;
+        Engine.Run(1.1f);
+        WalkTo(10);
+        Assert.Equal(Quaternion.Euler(0, 0, 0), slider.transform.rotation);
     }
 
     static void Pairs(int n)

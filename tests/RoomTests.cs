@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -46,7 +45,6 @@ public class RoomTests
     [Fact]
     public void FourDifferentBooksShowTheHintAndUnlockTheExit()
     {
-        typeof(SearchBook).GetField("n", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
         Play.Scene(() =>
         {
             Exit();
@@ -58,6 +56,10 @@ public class RoomTests
                 Scenes.OnPointer(book.gameObject, data => book.Search());
             }
         });
+        Engine.Click(Find("Book1"));
+        Engine.Click(Find("Book2"));
+        Engine.Load(1);
+        Engine.Frame();
         foreach (var book in new[] { "Book1", "Book1", "Book2", "Book3" }) Engine.Click(Find(book));
         Assert.Equal("Book3: A dusty book.", Shown());
         Assert.False(Unlocked());
@@ -182,9 +184,13 @@ public class RoomTests
         Engine.Run(0.1f);
         Assert.False(Find("LeaveGameManager").GetComponent<LeaveGameManager>().open);
         Click("ThirdUp");
-        Program.Talk(() => !Find("YES_NO").activeSelf, lines.Add);
+        var sound = Find("LeaveGameManager").GetComponent<AudioSource>();
+        Program.Talk(() => Find("Story2").GetComponent<StoryControl>().index < 1, lines.Add);
         Assert.False(openLock.activeSelf);
-        Assert.True(Find("LeaveGameManager").GetComponent<AudioSource>().isPlaying);
+        Assert.True(sound.isPlaying);
+        sound.Stop();
+        Program.Talk(() => !Find("YES_NO").activeSelf, lines.Add);
+        Assert.False(sound.isPlaying);
         Click(answer);
         Engine.Run(0.1f);
         Program.Talk(() => SceneManager.GetActiveScene().name != "Menu", lines.Add);

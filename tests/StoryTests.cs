@@ -67,6 +67,7 @@ public class StoryTests
             Room();
             Scenes.Speaker("Teacher", null, "Sit down.", "Open your books.").gameObject.AddComponent<Classroom3Start>();
             Scenes.Speaker("Door", null, "Open it?");
+            Scenes.Story("Story", null, "Ann: Hello.");
         });
         Assert.True(Find("Canvas").activeSelf);
         Assert.Equal("Teacher: Sit down.", Shown());
@@ -75,6 +76,9 @@ public class StoryTests
         Click("ContinueButton");
         Assert.False(Find("Canvas").activeSelf);
         Assert.Equal(-1, Find("StoryManager").GetComponent<StoryManager>().conversationState);
+        Find("Story").GetComponent<StoryControl>().StartStory();
+        Engine.Frame();
+        Assert.Equal("Ann: Hello.", Shown());
         Find("Door").GetComponent<NPC>().TriggerDialogue2();
         Assert.True(Find("YES_NO").activeInHierarchy);
         Assert.Equal("Door: Open it?", Shown());

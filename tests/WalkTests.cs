@@ -114,7 +114,8 @@ public class WalkTests
         Input.axes.Clear();
         Near(Quaternion.Euler(0, 10, 0) * new Vector3(0, 0, 1), camera.forward);
         Find("Player").transform.rotation = Quaternion.Euler(0, 90, 0);
-        Engine.Frame();
-        Assert.Equal(Quaternion.Euler(0, -Quaternion.Euler(0, 90, 0).y, 0), Find("Pointer").transform.rotation);
+        Engine.Run(2);
+        Near(new Vector3(8, 0, 0) + Quaternion.Euler(0, 10, 0) * new Vector3(0, 2, -4), camera.position);
+        Near(new Vector3(-1, 0, 0), Find("Pointer").transform.forward);
     }
 }

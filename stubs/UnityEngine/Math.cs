@@ -68,6 +68,20 @@ namespace UnityEngine
                 * new Quaternion(0, 0, MathF.Sin(z * h), MathF.Cos(z * h));
         }
 
+        // The angles that Euler takes to make this rotation, each in 0..360 degrees.
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                Vector3 forward = this * new Vector3(0, 0, 1), right = this * new Vector3(1, 0, 0), up = this * new Vector3(0, 1, 0);
+                float degrees = 180 / Mathf.PI;
+                return new Vector3(Wrap(-MathF.Asin(Mathf.Clamp(forward.y, -1, 1)) * degrees), Wrap(MathF.Atan2(forward.x, forward.z) * degrees),
+                    Wrap(MathF.Atan2(right.y, up.y) * degrees));
+            }
+        }
+
+        static float Wrap(float degrees) => (degrees + 360) % 360;
+
         // The rotation whose forward is the given direction, with no roll.
         public static Quaternion LookRotation(Vector3 forward)
         {
