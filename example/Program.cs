@@ -155,10 +155,13 @@ public static class Program
             var next = GameObject.Find("ContinueButton");
             if (manager.Ondialogue && next.activeInHierarchy)
             {
-                shown?.Invoke(manager.nameText.text + ": " + manager.dialogueText.text);
+                shown?.Invoke(Shown(manager));
                 next.GetComponent<Button>().onClick.Invoke();
             }
             Engine.Frame();
         }
     }
+
+    // What the dialogue box shows, as "name: sentence".
+    public static string Shown(dialoguemanager manager) => manager.nameText.text + ": " + manager.dialogueText.text;
 }

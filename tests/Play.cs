@@ -28,11 +28,14 @@ static class Play
         }
     }
 
-    // What the dialogue box shows, as "name: sentence".
-    public static string Shown()
+    public static string Shown() => Program.Shown(Find("dialoguemanager").GetComponent<dialoguemanager>());
+
+    // A mouse button pressed for one frame.
+    public static void Tap(int button)
     {
-        var manager = Find("dialoguemanager").GetComponent<dialoguemanager>();
-        return manager.nameText.text + ": " + manager.dialogueText.text;
+        Input.Press(button);
+        Engine.Frame();
+        Input.Release(button);
     }
 
     public static void Room()

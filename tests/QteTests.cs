@@ -105,12 +105,7 @@ public class QteTests
 
     static void Pairs(int n)
     {
-        for (int i = 0; i < n * 2; i++)
-        {
-            Input.Press(i % 2);
-            Engine.Frame();
-            Input.Release(i % 2);
-        }
+        for (int i = 0; i < n * 2; i++) Tap(i % 2);
     }
 
     [Fact]
@@ -127,9 +122,7 @@ public class QteTests
         Assert.Equal(2, hints.Count);
         Assert.InRange(Find("QTEMouse/Counter").GetComponent<Image>().rectTransform.sizeDelta.x, 155, 160);
         Pairs(2);
-        Input.Press(0);
-        Engine.Frame();
-        Input.Release(0);
+        Tap(0);
         Assert.False(Find("Success").activeSelf);
         Pairs(1);
         Assert.True(Find("Success").activeSelf);

@@ -27,9 +27,7 @@ public class WalkTests
     static void ClickAt(float x)
     {
         Input.mousePosition = new Vector3(x, 300, 0);
-        Input.Press(0);
-        Engine.Frame();
-        Input.Release(0);
+        Tap(0);
     }
 
     static Vector3 Model() => Find("Model").transform.position;
