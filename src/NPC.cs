@@ -9,15 +9,15 @@ public class NPC : MonoBehaviour
 
     public void TriggerDialogue()
     {
-        // FindObjectOfType gives you access to any object in the scene and so can call the StarDialogue
-        FindObjectOfType<dialoguemanager>().StarDialogue(dialouge);
+        // FindObjectOfType gives you access to any object in the scene and so can call the StartDialogue
+        FindObjectOfType<dialoguemanager>().StartDialogue(dialouge);
     }
 
     public void TriggerDialogue2()
     {
-        //  FindObjectOfType gives you access to any object in the scene and so can call the StarDialogue
+        //  FindObjectOfType gives you access to any object in the scene and so can call the StartDialogue
         yesno.SetActive(true);
-        FindObjectOfType<dialoguemanager>().StarDialogue(dialouge);
+        FindObjectOfType<dialoguemanager>().StartDialogue(dialouge);
 
     }
 }

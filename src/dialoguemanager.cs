@@ -26,7 +26,7 @@ public class dialoguemanager : MonoBehaviour
         sentences = new Queue<string>();
     }
 
-    public void StarDialogue(Dialogue dialogue)
+    public void StartDialogue(Dialogue dialogue)
     {
         if(!GameObject.Find("StoryManager").GetComponent<StoryManager>().duringStory){
             canvas.SetActive(true);
