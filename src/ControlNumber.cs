@@ -6,22 +6,22 @@ public class ControlNumber : MonoBehaviour
     public Text firstNumber;
     public Text secondNumber;
     public Text thirdNumber;
-    bool flag;
+    bool opened;
 
 
     // Start is called before the first frame update
     void Start()
     {
-        flag = false;
+        opened = false;
     }
 
     // Update is called once per frame
     void Update()
     {
-        if(!flag && firstNumber.text == "5" && secondNumber.text == "3" && thirdNumber.text == "9" )
+        if(!opened && firstNumber.text == "5" && secondNumber.text == "3" && thirdNumber.text == "9" )
         {
             GameObject.Find("LeaveGameManager").GetComponent<LeaveGameManager>().open = true;
-            flag = true;
+            opened = true;
         }
     }
 

@@ -6,7 +6,7 @@ public class LeaveGameManager : MonoBehaviour
     int index;
     public bool open;
     public GameObject openLock;
-    int isThrowed;
+    int diaryDecision;
     public AudioSource audio;
 
     // Start is called before the first frame update
@@ -48,14 +48,14 @@ public class LeaveGameManager : MonoBehaviour
             GameObject.Find("/Story/Decision").GetComponent<NPC>().TriggerDialogue2();
             openLock.transform.parent.gameObject.SetActive(true);
         }
-        else if (index == 4 && isThrowed == 1)
+        else if (index == 4 && diaryDecision == 1)
         {
             index++;
             GameObject.Find("/dialoguesystem/Canvas/dialoguebox/ContinueButton").gameObject.SetActive(true);
             GameObject.Find("/Story/Throw").GetComponent<StoryControl>().StartStory();
             openLock.transform.parent.gameObject.SetActive(true);
         }
-        else if (index == 4 && isThrowed == -1)
+        else if (index == 4 && diaryDecision == -1)
         {
             index++;
             GameObject.Find("/dialoguesystem/Canvas/dialoguebox/ContinueButton").gameObject.SetActive(true);
@@ -77,11 +77,11 @@ public class LeaveGameManager : MonoBehaviour
 
     public void throwDiary()
     {
-        isThrowed = 1;
+        diaryDecision = 1;
     }
 
     public void keepDiary()
     {
-        isThrowed = -1;
+        diaryDecision = -1;
     }
 }

@@ -29,8 +29,8 @@ public class QTESlider : QTESys<Slider>
 		counter.rectTransform.sizeDelta = new Vector2(counterWidth, counterHeight);
 		interactor.GetComponent<RectTransform>().sizeDelta = new Vector2(interactorWidth, interactor.GetComponent<RectTransform>().rect.height);
 		interactor.GetComponent<RectTransform>().rotation = Quaternion.Euler(0, 0, angle);
-		float t = (interactor.GetComponent<RectTransform>().rect.width * Mathf.Sin(angle / 180 * Mathf.PI)) / 2;
-		counter.rectTransform.anchoredPosition = new Vector3(-(counterWidth - 100) / 2, -Mathf.Abs(t) - 10, 0);
+		float turnedHalfHeight = (interactor.GetComponent<RectTransform>().rect.width * Mathf.Sin(angle / 180 * Mathf.PI)) / 2;
+		counter.rectTransform.anchoredPosition = new Vector3(-(counterWidth - 100) / 2, -Mathf.Abs(turnedHalfHeight) - 10, 0);
 	
 		base.SetQTE(x, y, sec);
 

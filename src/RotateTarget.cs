@@ -12,8 +12,7 @@ public class RotateTarget : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-         float a = player.transform.rotation.eulerAngles.y;
-         Quaternion x = Quaternion.Euler(0, -a, 0);
-         transform.rotation = x;
+         float playerAngle = player.transform.rotation.eulerAngles.y;
+         transform.rotation = Quaternion.Euler(0, -playerAngle, 0);
     }
 }

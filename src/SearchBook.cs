@@ -5,12 +5,12 @@ public class SearchBook : MonoBehaviour
 {
     private bool searched;
     public GameObject hint;
-    static int n=0;
+    static int searchedBooks=0;
     // Start is called before the first frame update
     void Start()
     {
         searched = false;
-        n = 0;
+        searchedBooks = 0;
     }
 
     // Update is called once per frame
@@ -25,8 +25,8 @@ public class SearchBook : MonoBehaviour
         if (!searched)
         {
             searched = true;
-            n++;
-            if (n == 4)
+            searchedBooks++;
+            if (searchedBooks == 4)
             {
                 hint.GetComponent<NPC>().TriggerDialogue();
                 GameObject.Find("LeaveRoom").GetComponent<LeaveRoom>().found = true;

@@ -9,7 +9,7 @@ public class camerafloow : MonoBehaviour
     public float yspeed = 1.0f;
     public float x;
     public float y;
-    Quaternion rotaionEuler;
+    Quaternion rotationEuler;
     // Start is called before the first frame update
     void Start()
     {
@@ -19,7 +19,7 @@ public class camerafloow : MonoBehaviour
     // Update is called once per frame
     void LateUpdate()
     {  //追踪目标
-        Vector3 desiredPosition = target.position+rotaionEuler*offset;
+        Vector3 desiredPosition = target.position+rotationEuler*offset;
         Vector3 smoothposition = Vector3.Lerp(transform.position, desiredPosition, smoothspees);
         transform.position = smoothposition;
 
@@ -37,8 +37,8 @@ public class camerafloow : MonoBehaviour
             {
                 x = x + 360;
             }
-            rotaionEuler = Quaternion.Euler(y, x, 0);
-            transform.rotation = rotaionEuler;
+            rotationEuler = Quaternion.Euler(y, x, 0);
+            transform.rotation = rotationEuler;
         }
     }
 }
