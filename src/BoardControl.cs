@@ -37,7 +37,7 @@ public class BoardControl : MonoBehaviour
             YESNO.SetActive(false);
             GetComponent<destory>().changdestoryable();
             dialogueManager.GetComponent<destorycontrol>().yes();
-            partical.gameObject.SetActive(true);
+            partical.SetActive(true);
             GameObject.Find("/dialoguesystem/dialoguemanager").GetComponent<dialoguemanager>().DisplayNextStence();
         });
         noButton.onClick.AddListener(() => {

@@ -44,21 +44,21 @@ public class LeaveGameManager : MonoBehaviour
         else if (index == 3 && GameObject.Find("/Story/Story2").GetComponent<StoryControl>().index == 3)
         {
             index++;
-            GameObject.Find("/dialoguesystem/Canvas/dialoguebox/ContinueButton").gameObject.SetActive(false);
+            GameObject.Find("/dialoguesystem/Canvas/dialoguebox/ContinueButton").SetActive(false);
             GameObject.Find("/Story/Decision").GetComponent<NPC>().TriggerDialogue2();
             openLock.transform.parent.gameObject.SetActive(true);
         }
         else if (index == 4 && diaryDecision == 1)
         {
             index++;
-            GameObject.Find("/dialoguesystem/Canvas/dialoguebox/ContinueButton").gameObject.SetActive(true);
+            GameObject.Find("/dialoguesystem/Canvas/dialoguebox/ContinueButton").SetActive(true);
             GameObject.Find("/Story/Throw").GetComponent<StoryControl>().StartStory();
             openLock.transform.parent.gameObject.SetActive(true);
         }
         else if (index == 4 && diaryDecision == -1)
         {
             index++;
-            GameObject.Find("/dialoguesystem/Canvas/dialoguebox/ContinueButton").gameObject.SetActive(true);
+            GameObject.Find("/dialoguesystem/Canvas/dialoguebox/ContinueButton").SetActive(true);
             GameObject.Find("/Story/Keep").GetComponent<StoryControl>().StartStory();
             openLock.transform.parent.gameObject.SetActive(true);
         }

@@ -29,8 +29,7 @@ public class LeaveRoom : MonoBehaviour
             Button yesbutton = GameObject.Find("/dialoguesystem/Canvas/YES_NO/YES").GetComponent<Button>();
             Button nobutton = GameObject.Find("/dialoguesystem/Canvas/YES_NO/NO").GetComponent<Button>();
             Button continueButton = GameObject.Find("/dialoguesystem/Canvas/dialoguebox/ContinueButton").GetComponent<Button>();
-            GameObject YESNO;
-            YESNO = GameObject.Find("/dialoguesystem/Canvas/YES_NO").gameObject;
+            GameObject YESNO = GameObject.Find("/dialoguesystem/Canvas/YES_NO");
 
             yesbutton.onClick.RemoveAllListeners();
             nobutton.onClick.RemoveAllListeners();
@@ -45,7 +44,7 @@ public class LeaveRoom : MonoBehaviour
                 YESNO.SetActive(false);
             });
             askLeave.GetComponent<NPC>().TriggerDialogue2();
-            GameObject.Find("/dialoguesystem/Canvas/dialoguebox/ContinueButton").gameObject.SetActive(false);
+            GameObject.Find("/dialoguesystem/Canvas/dialoguebox/ContinueButton").SetActive(false);
         }
         else
         {
@@ -60,7 +59,7 @@ public class LeaveRoom : MonoBehaviour
 
     public void dontLeave()
     {
-        GameObject.Find("/dialoguesystem/Canvas/dialoguebox/ContinueButton").gameObject.SetActive(true);
+        GameObject.Find("/dialoguesystem/Canvas/dialoguebox/ContinueButton").SetActive(true);
         stay.GetComponent<NPC>().TriggerDialogue();
     }
 }

@@ -23,6 +23,6 @@ public class MouseEvent : MonoBehaviour
         // Uses the two-argument overload, so the goal is clickNumber exactly, without the minimum
         // of 10.
         GameObject.Find("/QTESystem/QTECanvas/QTEMouse").
-            GetComponent<QTEMouse>().SetQTE(clickNumber, (float)second);
+            GetComponent<QTEMouse>().SetQTE(clickNumber, second);
     }
 }

@@ -26,7 +26,7 @@ public class clickmove : MonoBehaviour
             {
                     moveState = true;
                     anim.SetBool("run", true);
-                    target = new Vector3(hit.point.x, hit.point.y, hit.point.z);//射线碰撞物体的位置(x,y,z坐标)
+                    target = hit.point;//射线碰撞物体的位置(x,y,z坐标)
 
             }
         }

@@ -18,16 +18,15 @@ public class destory : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        bool trueboolean = true;
         destorybool = GameObject.Find("dialoguemanager").GetComponent<destorycontrol>().destorycontrolbool;
         if(destorybool && destoryable){
             Destroy(destorytarget);
             GameObject.Find("dialoguemanager").GetComponent<destorycontrol>().destorycontrolbool = false;
         }
-        while(GameObject.Find("dialoguemanager").GetComponent<destorycontrol>().destoryablecontrl == trueboolean && destoryable == trueboolean){
+        if(GameObject.Find("dialoguemanager").GetComponent<destorycontrol>().destoryablecontrl && destoryable){
             destoryable = false;
         }
-         while(GameObject.Find("dialoguemanager").GetComponent<destorycontrol>().destoryablecontrl == trueboolean && destoryable == false){
+         if(GameObject.Find("dialoguemanager").GetComponent<destorycontrol>().destoryablecontrl && !destoryable){
             GameObject.Find("dialoguemanager").GetComponent<destorycontrol>().destoryablecontrl = false;
         }
     }

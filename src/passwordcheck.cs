@@ -9,9 +9,6 @@ public class passwordcheck : MonoBehaviour
     public Text c;
     public Text d;
     public string password;
-    public passwordcheck()
-    {
-    }
     public void choosedialouge()
     {
         if (password == "1015") {
